@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace Jalbenor.SinpeMovil.Views
+{
+    public partial class MainPage : TabbedPage
+    {
+        public MainPage()
+        {
+            InitializeComponent();
+        }
+    }
+}
