@@ -16,11 +16,7 @@ namespace Jalbenor.SinpeMovil.ViewModels
 
         public SendPageViewModel(INavigationService navigationService, IContactService contactService)
         {
-            NumberChangedCommand = new Command(() =>
-            {
-                if (Contact != null && Digits(Contact.Number) != Digits(Number))
-                    Contact = null;
-            });
+            NumberChangedCommand = new Command(() => Contact = Digits(Contact?.Number) == Digits(Number) ? Contact : null);
             NumberUnfocusedCommand = new Command(() => Contact = contactService.GetContacts().FirstOrDefault(c => Digits(c.Number) == Digits(Number)));
             GoToContactCommand = new Command(() => navigationService.NavigateAsync("ShowContactsPage"));
             GoToFavoriteCommand = new Command(() => navigationService.NavigateAsync("ShowFavoriteContactsPage"));

@@ -33,6 +33,7 @@ public class AppTests
     [Fact]
     public void SendsMoneyOnlyWhileNumberAndAmountAreFilled()
     {
+        Assert.DoesNotContain("requerido", Run());
         var screen = Run("3=88881111", "6=5000", "6=");
         Assert.Contains("8888-1111", screen);
         Assert.Contains("Transferir: \nEl Monto es requerido", screen);
