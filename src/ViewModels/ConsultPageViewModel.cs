@@ -7,7 +7,7 @@ namespace Jalbenor.SinpeMovil.ViewModels
 {
     public class ConsultPageViewModel : BindableBase
     {
-        public ICommand ConsutlBalanceCommand { get; } = new Command(() => SendPageViewModel.SendSms("SALDO"));
+        public ICommand ConsultBalanceCommand { get; } = new Command(() => SendPageViewModel.SendSms("SALDO"));
 
         public ICommand ConsultLastMovCommand { get; } = new Command(() => SendPageViewModel.SendSms("MOVIMIENTOS"));
 
